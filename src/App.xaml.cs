@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace foldercombination
+{
+	public partial class App : Application
+	{
+	}
+}

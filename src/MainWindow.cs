@@ -1,0 +1,134 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace foldercombination
+{
+	public partial class MainWindow
+	{
+		/// <summary>
+		/// One shared generator, so quick successive renames do not reuse the same seed.
+		/// </summary>
+		private static Random ranNum = new Random();
+		private string[] preFiles;
+
+		private delegate void ThreadDelegate();
+
+		private void Border_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			try
+			{
+				DragMove();
+			}
+			catch
+			{ }
+		}
+
+		private void closeBtn_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			this.Close();
+		}
+
+		private void helpBtn_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+		{
+			Process.Start("http://tools.example/other-soft/foldercombination/");
+		}
+
+		System.Windows.DragEventArgs x;
+		private void Window_Drop(object sender, System.Windows.DragEventArgs e)
+		{
+			// The drag args are stored in a field so the background delegate can read them after
+			// Drop returns.
+			x = e;
+			ThreadDelegate initTask7 = new ThreadDelegate(startworking);
+			// BeginInvoke runs startworking on a thread-pool thread, keeping the window
+			// responsive.
+			initTask7.BeginInvoke(null, null);
+		}
+
+		private void startworking()
+		{
+			Stopwatch sw = new Stopwatch();
+			if (x.Data.GetDataPresent(System.Windows.DataFormats.FileDrop))
+			{
+				preFiles = (string[])x.Data.GetData(System.Windows.DataFormats.FileDrop);
+				ThreadDelegate ts = () => { result.Text = "请稍候，整理中……"; };
+				// Controls belong to the UI thread, so every text update is marshalled through the
+				// Dispatcher.
+				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts);
+				sw.Start();
+
+				foreach (string fileFolder in preFiles)
+				{
+					if (!Directory.Exists(fileFolder))
+					{
+						continue;
+					}
+					// AllDirectories also lists files already at the top level; moving one onto
+					// itself throws and it takes the suffixed name.
+					string[] sFiles = Directory.GetFiles(fileFolder, "*.*", SearchOption.AllDirectories);
+					foreach (string sourceFile in sFiles)
+					{
+						try
+						{
+							File.Move(sourceFile, fileFolder + "\\" + sourceFile.Substring(sourceFile.LastIndexOf("\\") + 1));
+						}
+						catch
+						{
+							try
+							{
+								// On a clash a number from 0 to 98 998 is appended, e.g. a.txt
+								// becomes a4821.txt; if that fails too the file stays.
+								File.Move(sourceFile, fileFolder + "\\" + Path.GetFileNameWithoutExtension(sourceFile) + ranNum.Next(99999).ToString() + Path.GetExtension(sourceFile));
+							}
+							catch
+							{ }
+						}
+					}
+				}
+				foreach (string fileFolder in preFiles)
+				{
+					if (Directory.Exists(fileFolder))
+					{
+						string[] subs = Directory.GetDirectories(fileFolder);
+						foreach (string subfolder in subs)
+						{
+							// Only subfolders with no files directly inside are deleted,
+							// recursively.
+							if (Directory.GetFiles(subfolder, "*").Length == 0)
+							{
+								try
+								{
+									Directory.Delete(subfolder, true);
+								}
+								catch
+								{
+									ThreadDelegate ts1 = () => { result.Text = "::>_<::\r\n未知错误？"; };
+									this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts1);
+								}
+							}
+						}
+					}
+				}
+				preFiles = null;
+				sw.Stop();
+				TimeSpan ts_ = sw.Elapsed;
+				// Seconds wraps past a minute, so 75.43 s shows as 15.43.
+				ThreadDelegate ts2 = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", ts_.Seconds, ts_.Milliseconds / 10) + "秒"; };
+				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts2);
+			}
+		}
+
+		private void Window_DragEnter(object sender, System.Windows.DragEventArgs e)//确认可接收
+		{
+			if (e.Data.GetDataPresent(System.Windows.DataFormats.FileDrop))
+			{
+				e.Effects = System.Windows.DragDropEffects.Link;
+			}
+			else
+			{
+				e.Effects = System.Windows.DragDropEffects.None;
+			}
+		}
+	}
+}

@@ -65,7 +65,7 @@ namespace foldercombination
 						continue;
 					}
 					// AllDirectories also lists files already at the top level; moving one onto
-					// itself throws and it takes the suffixed name.
+					// itself does nothing, so it stays as it is.
 					string[] sFiles = Directory.GetFiles(fileFolder, "*.*", SearchOption.AllDirectories);
 					foreach (string sourceFile in sFiles)
 					{
@@ -77,7 +77,7 @@ namespace foldercombination
 						{
 							try
 							{
-								// On a clash a number from 0 to 98 998 is appended, e.g. a.txt
+								// On a clash a number from 0 to 99 998 is appended, e.g. a.txt
 								// becomes a4821.txt; if that fails too the file stays.
 								File.Move(sourceFile, fileFolder + "\\" + Path.GetFileNameWithoutExtension(sourceFile) + ranNum.Next(99999).ToString() + Path.GetExtension(sourceFile));
 							}
@@ -113,8 +113,7 @@ namespace foldercombination
 				preFiles = null;
 				sw.Stop();
 				TimeSpan ts_ = sw.Elapsed;
-				// Seconds wraps past a minute, so 75.43 s shows as 15.43.
-				ThreadDelegate ts2 = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", ts_.Seconds, ts_.Milliseconds / 10) + "秒"; };
+				ThreadDelegate ts2 = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", (int)ts_.TotalSeconds, ts_.Milliseconds / 10) + "秒"; };
 				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts2);
 			}
 		}

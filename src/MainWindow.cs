@@ -34,12 +34,11 @@ namespace foldercombination
 			Process.Start("http://tools.example/other-soft/foldercombination/");
 		}
 
-		System.Windows.DragEventArgs x;
 		private void Window_Drop(object sender, System.Windows.DragEventArgs e)
 		{
-			// The drag args are stored in a field so the background delegate can read them after
-			// Drop returns.
-			x = e;
+			// The dropped paths are read here on the UI thread, as the drag data can't be read
+			// from another thread once Drop returns.
+			preFiles = e.Data.GetData(System.Windows.DataFormats.FileDrop) as string[];
 			ThreadDelegate initTask7 = new ThreadDelegate(startworking);
 			// BeginInvoke runs startworking on a thread-pool thread, keeping the window
 			// responsive.
@@ -49,9 +48,8 @@ namespace foldercombination
 		private void startworking()
 		{
 			Stopwatch sw = new Stopwatch();
-			if (x.Data.GetDataPresent(System.Windows.DataFormats.FileDrop))
+			if (preFiles != null)
 			{
-				preFiles = (string[])x.Data.GetData(System.Windows.DataFormats.FileDrop);
 				ThreadDelegate ts = () => { result.Text = "请稍候，整理中……"; };
 				// Controls belong to the UI thread, so every text update is marshalled through the
 				// Dispatcher.

@@ -91,9 +91,9 @@ namespace foldercombination
 						string[] subs = Directory.GetDirectories(fileFolder);
 						foreach (string subfolder in subs)
 						{
-							// Only subfolders with no files directly inside are deleted,
+							// Only subfolders with no files left at any depth are deleted,
 							// recursively.
-							if (Directory.GetFiles(subfolder, "*").Length == 0)
+							if (Directory.GetFiles(subfolder, "*", SearchOption.AllDirectories).Length == 0)
 							{
 								try
 								{

@@ -51,6 +51,8 @@ namespace foldercombination
 			if (preFiles != null)
 			{
 				ThreadDelegate ts = () => { result.Text = "请稍候，整理中……"; };
+				ThreadDelegate ts1 = () => { result.Text = "::>_<::\r\n未知错误？"; };
+				bool failed = false;
 				// Controls belong to the UI thread, so every text update is marshalled through the
 				// Dispatcher.
 				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts);
@@ -76,11 +78,13 @@ namespace foldercombination
 							try
 							{
 								// On a clash a number from 0 to 99 998 is appended, e.g. a.txt
-								// becomes a4821.txt; if that fails too the file stays.
+								// becomes a4821.txt; if that fails too the file stays and the error is shown.
 								File.Move(sourceFile, fileFolder + "\\" + Path.GetFileNameWithoutExtension(sourceFile) + ranNum.Next(99999).ToString() + Path.GetExtension(sourceFile));
 							}
 							catch
-							{ }
+							{
+								failed = true;
+							}
 						}
 					}
 				}
@@ -101,7 +105,7 @@ namespace foldercombination
 								}
 								catch
 								{
-									ThreadDelegate ts1 = () => { result.Text = "::>_<::\r\n未知错误？"; };
+									failed = true;
 									this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts1);
 								}
 							}
@@ -112,7 +116,8 @@ namespace foldercombination
 				sw.Stop();
 				TimeSpan ts_ = sw.Elapsed;
 				ThreadDelegate ts2 = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", (int)ts_.TotalSeconds, ts_.Milliseconds / 10) + "秒"; };
-				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts2);
+				// After a failure the error stays on screen in place of the finish message.
+				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, failed ? ts1 : ts2);
 			}
 		}
 

@@ -39,10 +39,9 @@ namespace foldercombination
 			// The dropped paths are read here on the UI thread, as the drag data can't be read
 			// from another thread once Drop returns.
 			preFiles = e.Data.GetData(System.Windows.DataFormats.FileDrop) as string[];
-			ThreadDelegate initTask7 = new ThreadDelegate(startworking);
 			// BeginInvoke runs startworking on a thread-pool thread, keeping the window
 			// responsive.
-			initTask7.BeginInvoke(null, null);
+			new ThreadDelegate(startworking).BeginInvoke(null, null);
 		}
 
 		private void startworking()

@@ -49,12 +49,12 @@ namespace foldercombination
 			Stopwatch sw = new Stopwatch();
 			if (preFiles != null)
 			{
-				ThreadDelegate ts = () => { result.Text = "请稍候，整理中……"; };
-				ThreadDelegate ts1 = () => { result.Text = "::>_<::\r\n未知错误？"; };
+				ThreadDelegate showWorking = () => { result.Text = "请稍候，整理中……"; };
+				ThreadDelegate showError = () => { result.Text = "::>_<::\r\n未知错误？"; };
 				bool failed = false;
 				// Controls belong to the UI thread, so every text update is marshalled through the
 				// Dispatcher.
-				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts);
+				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, showWorking);
 				sw.Start();
 
 				foreach (string fileFolder in preFiles)
@@ -105,7 +105,7 @@ namespace foldercombination
 								catch
 								{
 									failed = true;
-									this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, ts1);
+									this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, showError);
 								}
 							}
 						}
@@ -113,10 +113,10 @@ namespace foldercombination
 				}
 				preFiles = null;
 				sw.Stop();
-				TimeSpan ts_ = sw.Elapsed;
-				ThreadDelegate ts2 = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", (int)ts_.TotalSeconds, ts_.Milliseconds / 10) + "秒"; };
+				TimeSpan elapsed = sw.Elapsed;
+				ThreadDelegate showDone = () => { result.Text = "整理完成\r\n耗时" + string.Format("{0:00}.{1:00}", (int)elapsed.TotalSeconds, elapsed.Milliseconds / 10) + "秒"; };
 				// After a failure the error stays on screen in place of the finish message.
-				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, failed ? ts1 : ts2);
+				this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Send, failed ? showError : showDone);
 			}
 		}
 

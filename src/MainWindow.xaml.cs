@@ -12,7 +12,7 @@ namespace foldercombination
 	public partial class MainWindow : Window
 	{
 		/// <summary>
-		/// InitializeComponent wires up the XAML controls and handlers named in Main.cs.
+		/// InitializeComponent wires up the XAML controls and handlers named in MainWindow.cs.
 		/// </summary>
 		public MainWindow()
 		{
